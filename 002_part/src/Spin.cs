@@ -1,0 +1,14 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Spin : UnityEngine.MonoBehaviour
+{
+    public float speed;
+    public Spin() => speed = (float) 1;
+    /// <summary>
+    /// The rotation is per frame, not scaled by Time.deltaTime, so turning speed depends on frame
+    /// rate: speed 1 turns one degree each frame.
+    /// </summary>
+    public void Update() => ((UnityEngine.Component) this).transform.Rotate(Vector3.up *
+                                                                            (float) 1 * speed);
+}
