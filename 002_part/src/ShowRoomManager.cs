@@ -739,73 +739,73 @@ public class ShowRoomManager : MonoBehaviour
         if ((Globals.CarOnPlatform == 2))
         {
             PlayerPrefs.SetInt("CarOwned2", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 3))
         {
             PlayerPrefs.SetInt("CarOwned3", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 4))
         {
             PlayerPrefs.SetInt("CarOwned4", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 5))
         {
             PlayerPrefs.SetInt("CarOwned5", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 6))
         {
             PlayerPrefs.SetInt("CarOwned6", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 7))
         {
             PlayerPrefs.SetInt("CarOwned7", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 8))
         {
             PlayerPrefs.SetInt("CarOwned8", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 9))
         {
             PlayerPrefs.SetInt("CarOwned9", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 10))
         {
             PlayerPrefs.SetInt("CarOwned10", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 11))
         {
             PlayerPrefs.SetInt("CarOwned11", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 12))
         {
             PlayerPrefs.SetInt("CarOwned12", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
         if ((Globals.CarOnPlatform == 13))
         {
             PlayerPrefs.SetInt("CarOwned13", 1);
-            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[1]));
+            PlayerPrefs.SetInt("Coins", (PlayerPrefs.GetInt("Coins") - CarPrices[Globals.CarOnPlatform - 1]));
             gameObject.GetComponent<AudioSource>().Play();
         }
 
