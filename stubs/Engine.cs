@@ -45,7 +45,7 @@ namespace UnityEngine
 					script.awoken = script.started = false;
 				copy.components.Add(clone);
 			}
-			foreach (Transform child in original.transform.children.ToList())
+			foreach (Transform child in original.transform.children)
 				Copy(child.gameObject, copy.transform);
 			return copy;
 		}

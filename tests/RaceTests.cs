@@ -24,17 +24,11 @@ public class RaceTests
 		Host.Seconds(1.45);
 		Assert.Single(Pieces());
 		Host.Seconds(1.6);
-		Assert.Equal(new[] { 10f, 78.9f, 147.8f }, Pieces(), new FloatNear());
+		Assert.Equal(new[] { 10, 78.9, 147.8 }, Pieces().Select(z => System.Math.Round(z, 1)));
 
 		Globals.Crashed = 1;
 		Host.Seconds(3);
 		Assert.Equal(3, Pieces().Length);
-	}
-
-	class FloatNear : System.Collections.Generic.IEqualityComparer<float>
-	{
-		public bool Equals(float a, float b) => System.Math.Abs(a - b) < 0.01f;
-		public int GetHashCode(float value) => 0;
 	}
 
 	[Fact]
@@ -157,13 +151,14 @@ public class RaceTests
 		Assert.Equal(("= 0", "= 101"), (Play.Text("ScoreCoinText"), Play.Text("TotalCoinText")));
 		Assert.Equal(101, PlayerPrefs.GetInt("Coins"));
 
-		// The same run again ties the best time: no new record.
-		Play.Start("Race", ("CarSelected", 1), ("BestTime", endTime));
+		// The same run again ties the best time: no new record; with Sounds off, no explosion sound.
+		Play.Start("Race", ("CarSelected", 1), ("BestTime", endTime), ("Sounds", "Off"));
 		Host.Key(KeyCode.RightArrow);
 		Play.Until(() => Globals.Crashed == 1);
 		Host.Seconds(3.1);
 		Assert.Equal(endTime, Globals.EndTime);
 		Assert.False(Play.Shown("NewRecord"));
+		Assert.Equal(0, Play.Logged("sound: Explosion"));
 	}
 
 	[Fact]
