@@ -32,6 +32,7 @@ public static class Program
 		for (string line; (line = Console.ReadLine()) != null;)
 		{
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			int loads = Host.Loads;
 			Console.WriteLine("> " + line);
 			switch (words.FirstOrDefault())
 			{
@@ -52,6 +53,9 @@ public static class Program
 					Console.WriteLine("  commands: click NAME | tap X Y | key LeftArrow|RightArrow|Escape | wait SECONDS");
 					continue;
 			}
+			// As in the engine, a loaded scene runs its first frame before it is shown or clicked.
+			if (Host.Loads != loads)
+				Host.Frames(1);
 			Show();
 		}
 	}
@@ -65,13 +69,15 @@ public static class Program
 
 	static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
-	// The loaded scene, every shown Text, every shown Image's sprite, each Button that is not
-	// interactable, and the open panels.
+	// The loaded scene, the car shown (in the race with its position: x is the lane), every shown
+	// Text, every shown Image's sprite, each Button that is not interactable, and the open panels.
 	static void Show()
 	{
 		Flush();
 		lastLine = null;
 		Console.WriteLine($"[{Application.loadedLevelName}]");
+		if (Host.Shown.FirstOrDefault(o => o.tag == "Player" || o.transform.parent?.gameObject.name == "ShownCar") is GameObject car)
+			Console.WriteLine($"  car: {car.name}" + (car.tag == "Player" ? $" at {car.transform.position}" : ""));
 		foreach (GameObject o in Host.Shown)
 		{
 			if (o.GetComponent<Text>() is Text text)

@@ -135,14 +135,14 @@ public static class Scenes
 	static GameObject WaterAndCrossing()
 	{
 		GameObject piece = Piece("WaterAndCrossing", 10, 20);
-		GameObject water = Box("Water", piece, -11, 35, new Vector3(8, 1, 10), "Water");
+		GameObject water = Box("Water", piece, -11, 35, new Vector3(8, 1, 10), "Water", true);
 		Obj("Boat", water, -11, 0, 35).AddComponent<MoveBoat>();
 		Box("Barrier", piece, 1, 35, new Vector3(8, 2, 1), "Smash");
 		CrossRoadSpawner crossing = Obj("CrossRoadSpawner", piece, -25, 0, 55).AddComponent<CrossRoadSpawner>();
 		crossing.Traffic = new[] { Vehicle("Van"), Vehicle("Truck") };
 		crossing.DelayStart = 1;
 		crossing.NextSpawn = 3;
-		Box("CrossRoadKiller", piece, 12, 55, new Vector3(2, 4, 8)).AddComponent<CrossRoadKiller>();
+		Box("CrossRoadKiller", piece, 12, 55, new Vector3(2, 4, 8), trigger: true).AddComponent<CrossRoadKiller>();
 		return Host.Prefab(piece);
 	}
 
@@ -151,8 +151,8 @@ public static class Scenes
 		GameObject piece = Obj(name);
 		AudioClip pickUp = new AudioClip { name = "CoinPickUp" };
 		foreach (float z in coins)
-			Box("Coin", piece, -5, z, new Vector3(1, 1, 1)).AddComponent<SpinCoin>().Collection = pickUp;
-		Box("KillSection", piece, 0, 68, new Vector3(40, 10, 1)).AddComponent<KillSection>();
+			Box("Coin", piece, -5, z, new Vector3(1, 1, 1), trigger: true).AddComponent<SpinCoin>().Collection = pickUp;
+		Box("KillSection", piece, 0, 68, new Vector3(40, 10, 1), trigger: true).AddComponent<KillSection>();
 		return piece;
 	}
 
@@ -233,10 +233,12 @@ public static class Scenes
 		return o;
 	}
 
-	static GameObject Box(string name, GameObject parent, float x, float z, Vector3 size, string tag = "Untagged")
+	// A box collider; a trigger is passed through, a solid one stops bodies.
+	static GameObject Box(string name, GameObject parent, float x, float z, Vector3 size, string tag = "Untagged", bool trigger = false)
 	{
 		GameObject o = Obj(name, parent, x, 0, z, tag);
-		o.AddComponent<Collider>().size = size;
+		Collider box = o.AddComponent<Collider>();
+		(box.size, box.isTrigger) = (size, trigger);
 		return o;
 	}
 

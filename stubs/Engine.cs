@@ -198,10 +198,12 @@ namespace UnityEngine
 		public void AddForce(Vector3 force) => velocity = velocity + force * 0.02f;
 	}
 
-	// A box of size centred on its object's position, no rotation.
+	// A box of size centred on its object's position, no rotation. A trigger is passed through; a solid
+	// box stops bodies.
 	public class Collider : Component
 	{
 		public Vector3 size = new Vector3(1, 1, 1);
+		public bool isTrigger;
 	}
 
 	public class Renderer : Component { public Material material; }

@@ -24,6 +24,8 @@ namespace StandIn
 		static int frame;
 		internal static double time => frame * (double)deltaTime;
 		internal static int loaded;
+		// Scene loads so far, for the start to tell that a command loaded one.
+		public static int Loads { get; private set; }
 		internal static string pending;
 		internal static KeyCode? keyDown, keyUp;
 		internal static TouchPhase? touch;
@@ -158,6 +160,7 @@ namespace StandIn
 		static void Load(string scene)
 		{
 			pending = null;
+			Loads++;
 			objects.Where(o => !Kept(o)).ToList().ForEach(Remove);
 			EventSystem.current.currentSelectedGameObject = null;
 			loaded = scenes.FindIndex(s => s.name == scene);
@@ -234,6 +237,11 @@ namespace StandIn
 			touching = now;
 			foreach ((Collider a, Collider b) in entered)
 			{
+				if (!a.isTrigger && !b.isTrigger)
+					foreach (Transform t in new[] { a.transform, b.transform })
+						for (Transform up = t; up != null; up = up.parent)
+							if (up.gameObject.GetComponent<Rigidbody>() is Rigidbody body)
+								body.velocity = new Vector3(0, 0, 0);
 				Tell(a, b);
 				Tell(b, a);
 			}

@@ -139,8 +139,11 @@ public class RaceTests
 		Assert.Contains(Play.Text("GameOverMessage"), CrashMessages);
 		int endTime = Globals.EndTime;
 		Assert.Equal(endTime.ToString("00:00"), Play.Text("TimeText"));
+		float z = Car.transform.position.z;
 
-		Host.Seconds(2.9);
+		Host.Seconds(1);
+		Assert.Equal(z, Car.transform.position.z);
+		Host.Seconds(1.9);
 		Assert.False(Play.Shown("GameOverPanel"));
 		Host.Seconds(0.2);
 		Assert.True(Play.Shown("GameOverPanel"));
@@ -148,7 +151,7 @@ public class RaceTests
 		Assert.Equal(endTime, PlayerPrefs.GetInt("BestTime"));
 		Host.Seconds(2);
 		Assert.Equal(endTime.ToString("00:00"), Play.Text("TimeText"));
-		Assert.Equal(("= 0", "= 101"), (Play.Text("ScoreCoinText"), Play.Text("TotalCoinText")));
+		Assert.Equal(("= 0", "= " + PlayerPrefs.GetInt("Coins")), (Play.Text("ScoreCoinText"), Play.Text("TotalCoinText")));
 		Assert.Equal(101, PlayerPrefs.GetInt("Coins"));
 
 		// The same run again ties the best time: no new record; with Sounds off, no explosion sound.
