@@ -135,7 +135,7 @@ public static class Scenes
 	static GameObject WaterAndCrossing()
 	{
 		GameObject piece = Piece("WaterAndCrossing", 10, 20);
-		GameObject water = Box("Water", piece, -11, 35, new Vector3(8, 1, 10), "Water", true);
+		GameObject water = Box("Water", piece, -11, 35, new Vector3(8, 1, 10), "Water", trigger: true);
 		Obj("Boat", water, -11, 0, 35).AddComponent<MoveBoat>();
 		Box("Barrier", piece, 1, 35, new Vector3(8, 2, 1), "Smash");
 		CrossRoadSpawner crossing = Obj("CrossRoadSpawner", piece, -25, 0, 55).AddComponent<CrossRoadSpawner>();
