@@ -275,6 +275,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) => button == 0 && Host.touch == TouchPhase.Began;
 		public static bool GetMouseButtonUp(int button) => button == 0 && Host.touch == TouchPhase.Ended;
 
+		public static int touchCount => Host.touch != null ? 1 : 0;
 		public static Touch GetTouch(int index) => index == 0 && Host.touch != null
 			? new Touch { phase = Host.touch.Value }
 			: throw new ArgumentException("Index out of bounds.");

@@ -79,6 +79,9 @@ public class RaceTests
 		Play.Tap(100);
 		Play.Tap(700);
 		Assert.Equal((4, -1f), (Globals.Lane, Car.transform.position.x));
+		Host.Key(KeyCode.LeftArrow);
+		Assert.Equal((3, -5f), (Globals.Lane, Car.transform.position.x));
+		Assert.Empty(Host.Errors);
 	}
 
 	[Theory]

@@ -202,7 +202,7 @@ public class CarController : MonoBehaviour
             // A tap on the left half of the screen moves the car one lane left, and a tap anywhere
             // else moves it right. moveonce allows one lane per press until the button is
             // released.
-            if (Input.GetTouch(0).phase == TouchPhase.Began && moveonce == 0 && Globals.OnFloor == 0 && Globals.Crashed == 0 && Globals.Water == 0)
+            if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && moveonce == 0 && Globals.OnFloor == 0 && Globals.Crashed == 0 && Globals.Water == 0)
             {
                 if (bounds.Contains(Input.mousePosition))
                 {
@@ -239,7 +239,7 @@ public class CarController : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyDown(KeyCode.LeftArrow) && moveonce == 0 && Globals.OnFloor == 0 && Globals.Crashed == 0)
+        if (Input.GetKeyDown(KeyCode.LeftArrow) && moveonce == 0 && Globals.OnFloor == 0 && Globals.Crashed == 0 && Globals.Water == 0)
         {
             if (!(Car.transform.position.x < -10))
             {
@@ -253,7 +253,7 @@ public class CarController : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyDown(KeyCode.RightArrow) && moveonce == 0 && Globals.OnFloor == 0 && Globals.Crashed == 0)
+        if (Input.GetKeyDown(KeyCode.RightArrow) && moveonce == 0 && Globals.OnFloor == 0 && Globals.Crashed == 0 && Globals.Water == 0)
         {
             if (!(Car.transform.position.x > 2))
             {
@@ -267,12 +267,12 @@ public class CarController : MonoBehaviour
             }
         }
 
-        if (Input.GetKeyUp(KeyCode.RightArrow) && moveonce == 1 && Globals.OnFloor == 0 && Globals.Crashed == 0)
+        if (Input.GetKeyUp(KeyCode.RightArrow) && moveonce == 1 && Globals.Crashed == 0)
         {
             moveonce = 0;
         }
 
-        if (Input.GetKeyUp(KeyCode.LeftArrow) && moveonce == 1 && Globals.OnFloor == 0 && Globals.Crashed == 0)
+        if (Input.GetKeyUp(KeyCode.LeftArrow) && moveonce == 1 && Globals.Crashed == 0)
         {
             moveonce = 0;
         }
