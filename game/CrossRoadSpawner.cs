@@ -24,7 +24,7 @@ public class CrossRoadSpawner : MonoBehaviour
 
     public virtual void Main()
     {
-        InvokeRepeating("SpawnParts", (float)DelayStart, (float)NextSpawn);
+        InvokeRepeating("SpawnParts", DelayStart, NextSpawn);
     }
 
     public virtual void Update()

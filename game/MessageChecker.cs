@@ -10,8 +10,6 @@ using System;
 public class MessageChecker : MonoBehaviour
 {
     public Text Self;
-public MessageChecker() {
-}
     public virtual void Update()
     {
         // A new Clear coroutine starts on every frame while the text matches. Each one blanks the

@@ -9,8 +9,6 @@ using UnityScript.Lang;
 [Serializable]
 public class MusicLooper : MonoBehaviour
 {
-    public MusicLooper() {
-}
     public virtual void Awake()
     {
         // If another object tagged Music already exists, this new copy destroys itself so the

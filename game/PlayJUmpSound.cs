@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class PlayJUmpSound : UnityEngine.MonoBehaviour
+public class PlayJUmpSound : MonoBehaviour
 {
     public int once;
     /// <summary>
@@ -16,14 +16,14 @@ public class PlayJUmpSound : UnityEngine.MonoBehaviour
         if (Globals.OnFloor == 1 && once == 0)
         {
             once = 1;
-            ((UnityEngine.Component) this).GetComponent<AudioSource>().Play();
+            GetComponent<AudioSource>().Play();
             StartCoroutine_Auto(Out());
         }
     }
 
     public System.Collections.IEnumerator Out()
     {
-        yield return new WaitForSeconds((float) 2);
+        yield return new WaitForSeconds(2);
         once = 0;
     }
 }

@@ -1,14 +1,13 @@
 using UnityEngine;
 
 [System.Serializable]
-public class Spin : UnityEngine.MonoBehaviour
+public class Spin : MonoBehaviour
 {
     public float speed;
-    public Spin() => speed = (float) 1;
+    public Spin() => speed = 1;
     /// <summary>
     /// The rotation is per frame, not scaled by Time.deltaTime, so turning speed depends on frame
     /// rate: speed 1 turns one degree each frame.
     /// </summary>
-    public void Update() => ((UnityEngine.Component) this).transform.Rotate(Vector3.up *
-                                                                            (float) 1 * speed);
+    public void Update() => transform.Rotate(Vector3.up * speed);
 }
