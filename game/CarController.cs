@@ -122,42 +122,37 @@ public class CarController : MonoBehaviour
         // used by the lane-change code below, so both agree on where the car is.
         if (ShowLane == 1)
         {
-            int LanePos1 = -13;
             Vector3 tempPos = Car.transform.position;
-            float toRun = tempPos.x = LanePos1;
-            Vector3 AssignResult1 = Car.transform.position = tempPos;
+            tempPos.x = -13;
+            Car.transform.position = tempPos;
         }
 
         if (ShowLane == 2)
         {
-            int LanePos2 = -9;
-            Vector3 tempPos1 = Car.transform.position;
-            float toRun2 = tempPos1.x = LanePos2;
-            Vector3 AssignResult2 = Car.transform.position = tempPos1;
+            Vector3 tempPos = Car.transform.position;
+            tempPos.x = -9;
+            Car.transform.position = tempPos;
         }
 
         if (ShowLane == 3)
         {
-            int LanePos3 = -5;
-            Vector3 tempPos2 = Car.transform.position;
-            float toRun4 = tempPos2.x = LanePos3;
-            Vector3 AssignResult4 = Car.transform.position = tempPos2;
+            Vector3 tempPos = Car.transform.position;
+            tempPos.x = -5;
+            Car.transform.position = tempPos;
         }
 
         if (ShowLane == 4)
         {
-            int LanePos4 = -1;
-            Vector3 tempPos3 = Car.transform.position;
-            float toRun6 = tempPos3.x = LanePos4;
-            Vector3 AssignResult6 = Car.transform.position = tempPos3;
+            Vector3 tempPos = Car.transform.position;
+            tempPos.x = -1;
+            Car.transform.position = tempPos;
         }
 
         if (ShowLane == 5)
         {
-            int LanePos5 = 3;
-            Vector3 tempPos4 = Car.transform.position;
-            float toRun8 = tempPos4.x = LanePos5;
-            Vector3 AssignResult8 = Car.transform.position = tempPos4;
+            Vector3 tempPos = Car.transform.position;
+            tempPos.x = 3;
+            Car.transform.position = tempPos;
         }
 
         // This runs every frame while the flag stays set, so GameOverFunction is started many
@@ -179,11 +174,10 @@ public class CarController : MonoBehaviour
         }
 
         CoinText.text = "x " + Globals.LevelCoins;
-        int TurnOn = 0;
         // This forces the y component of the rotation quaternion to 0 every frame.
-        Quaternion tempPos5 = Car.transform.rotation;
-        float toRun12 = tempPos5.y = TurnOn;
-        Quaternion AssignResult12 = Car.transform.rotation = tempPos5;
+        Quaternion rotation = Car.transform.rotation;
+        rotation.y = 0;
+        Car.transform.rotation = rotation;
         // Lane changes below all need OnFloor == 0, so they are only allowed while the car is at
         // or below y = 0.25.
         if (Car.transform.position.y > 0.25f)
@@ -192,10 +186,9 @@ public class CarController : MonoBehaviour
             Globals.OnFloor = 0;
         // The camera keeps a fixed distance of 2.3 units behind the car on z. Its x and y are left
         // alone.
-        float sub21 = Car.transform.position.z - 2.3f;
-        Vector3 tempPos6 = Cam.transform.position;
-        float toRun14 = tempPos6.z = sub21;
-        Vector3 AssignResult14 = Cam.transform.position = tempPos6;
+        Vector3 camPos = Cam.transform.position;
+        camPos.z = Car.transform.position.z - 2.3f;
+        Cam.transform.position = camPos;
         if (EventSystem.current.currentSelectedGameObject != null && EventSystem.current.currentSelectedGameObject.tag == "UIbutton")
         {
             bounds = new Rect(0, 0, Screen.width / 2, Screen.height);
@@ -211,10 +204,9 @@ public class CarController : MonoBehaviour
                     if (!(Car.transform.position.x < -10))
                     {
                         moveonce = 1;
-                        float sub = Car.transform.position.x - 4;
-                        Vector3 tempPos7 = Car.transform.position;
-                        float toRun16 = tempPos7.x = sub;
-                        Vector3 AssignResult16 = Car.transform.position = tempPos7;
+                        Vector3 tempPos = Car.transform.position;
+                        tempPos.x = Car.transform.position.x - 4;
+                        Car.transform.position = tempPos;
                         // Globals.Lane must change together with the x position. Otherwise the
                         // lane snap at the top of Update would pull the car back next frame.
                         Globals.Lane = Globals.Lane - 1;
@@ -228,10 +220,9 @@ public class CarController : MonoBehaviour
                     if (!(Car.transform.position.x > 2))
                     {
                         moveonce = 1;
-                        float add = Car.transform.position.x + 4;
-                        Vector3 tempPos8 = Car.transform.position;
-                        float toRun18 = tempPos8.x = add;
-                        Vector3 AssignResult18 = Car.transform.position = tempPos8;
+                        Vector3 tempPos = Car.transform.position;
+                        tempPos.x = Car.transform.position.x + 4;
+                        Car.transform.position = tempPos;
                         Globals.Lane = Globals.Lane + 1;
                         GetComponent<AudioSource>().Play();
                     }
@@ -244,10 +235,9 @@ public class CarController : MonoBehaviour
             if (!(Car.transform.position.x < -10))
             {
                 moveonce = 1;
-                float sub = Car.transform.position.x - 4;
-                Vector3 tempPos9 = Car.transform.position;
-                float toRun = tempPos9.x = sub;
-                Vector3 AssignResult0 = Car.transform.position = tempPos9;
+                Vector3 tempPos = Car.transform.position;
+                tempPos.x = Car.transform.position.x - 4;
+                Car.transform.position = tempPos;
                 Globals.Lane = Globals.Lane - 1;
                 GetComponent<AudioSource>().Play();
             }
@@ -258,10 +248,9 @@ public class CarController : MonoBehaviour
             if (!(Car.transform.position.x > 2))
             {
                 moveonce = 1;
-                float add = Car.transform.position.x + 4;
-                Vector3 tempPos10 = Car.transform.position;
-                float toRun20 = tempPos10.x = add;
-                Vector3 AssignResult20 = Car.transform.position = tempPos10;
+                Vector3 tempPos = Car.transform.position;
+                tempPos.x = Car.transform.position.x + 4;
+                Car.transform.position = tempPos;
                 Globals.Lane = Globals.Lane + 1;
                 GetComponent<AudioSource>().Play();
             }

@@ -18,10 +18,9 @@ public class SpawnMaster : MonoBehaviour
         GameObject BrickInstance = (GameObject)Instantiate(Parts[number], gameObject.transform.position,
             Quaternion.identity);
         // 68.9 is the z spacing between pieces, so consecutive pieces line up end to end.
-        float add = transform.position.z + 68.9f;
         Vector3 tempPos = transform.position;
-        float toRun0 = tempPos.z = add;
-        Vector3 AssignResult0 = transform.position = tempPos;
+        tempPos.z = transform.position.z + 68.9f;
+        transform.position = tempPos;
     }
 
     public virtual void Main()
