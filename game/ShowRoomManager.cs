@@ -40,95 +40,82 @@ public class ShowRoomManager : MonoBehaviour
 
         if ((Globals.CarOnPlatform == 1))
         {
-            float x = 10.7f;
             Vector3 v = CarsHolder.transform.position;
-            v.x = x;
+            v.x = 10.7f;
             CarsHolder.transform.position = v;
         }
 
         if ((Globals.CarOnPlatform == 2))
         {
-            float x_2 = -9.3f;
-            Vector3 v_2 = CarsHolder.transform.position;
-            v_2.x = x_2;
-            CarsHolder.transform.position = v_2;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -9.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 3))
         {
-            float x_3 = -29.3f;
-            Vector3 v_3 = CarsHolder.transform.position;
-            v_3.x = x_3;
-            CarsHolder.transform.position = v_3;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -29.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 4))
         {
-            float x_4 = -49.3f;
-            Vector3 v_4 = CarsHolder.transform.position;
-            v_4.x = x_4;
-            CarsHolder.transform.position = v_4;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -49.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 5))
         {
-            float x_5 = -69.3f;
-            Vector3 v_5 = CarsHolder.transform.position;
-            v_5.x = x_5;
-            CarsHolder.transform.position = v_5;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -69.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 6))
         {
-            float x_6 = -89.3f;
-            Vector3 v_6 = CarsHolder.transform.position;
-            v_6.x = x_6;
-            CarsHolder.transform.position = v_6;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -89.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 7))
         {
-            float x_7 = -109.3f;
-            Vector3 v_7 = CarsHolder.transform.position;
-            v_7.x = x_7;
-            CarsHolder.transform.position = v_7;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -109.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 8))
         {
-            float x_8 = -129.3f;
-            Vector3 v_8 = CarsHolder.transform.position;
-            v_8.x = x_8;
-            CarsHolder.transform.position = v_8;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -129.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 9))
         {
-            float x_9 = -149.3f;
-            Vector3 v_9 = CarsHolder.transform.position;
-            v_9.x = x_9;
-            CarsHolder.transform.position = v_9;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -149.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 10))
         {
-            float x_10 = -169.3f;
-            Vector3 v_10 = CarsHolder.transform.position;
-            v_10.x = x_10;
-            CarsHolder.transform.position = v_10;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -169.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 11))
         {
-            float x_11 = -189.3f;
-            Vector3 v_11 = CarsHolder.transform.position;
-            v_11.x = x_11;
-            CarsHolder.transform.position = v_11;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -189.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 12))
         {
-            float x_12 = -209.3f;
-            Vector3 v_12 = CarsHolder.transform.position;
-            v_12.x = x_12;
-            CarsHolder.transform.position = v_12;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -209.3f;
+            CarsHolder.transform.position = v;
         }
         if ((Globals.CarOnPlatform == 13))
         {
-            float x_13 = -229.3f;
-            Vector3 v_13 = CarsHolder.transform.position;
-            v_13.x = x_13;
-            CarsHolder.transform.position = v_13;
+            Vector3 v = CarsHolder.transform.position;
+            v.x = -229.3f;
+            CarsHolder.transform.position = v;
         }
 
         // Record the restored spot as the current slide target so that no movement starts on the
@@ -567,7 +554,7 @@ public class ShowRoomManager : MonoBehaviour
             // This rectangle covers the left half of the screen in pixel coordinates.
             // Input.mousePosition uses the same bottom-left origin, so a click on the left half
             // goes back one car and a click on the right half goes forward one car.
-            bounds = new Rect(0, 0, (Screen.width / 2), (Screen.height + 0));
+            bounds = new Rect(0, 0, Screen.width / 2, Screen.height);
 
 
 
@@ -683,9 +670,8 @@ public class ShowRoomManager : MonoBehaviour
                 else
                 {
                     moveonce = 0;
-                    float x = NewPos.x;
                     Vector3 v = CarsHolder.transform.position;
-                    v.x = x;
+                    v.x = NewPos.x;
                     CarsHolder.transform.position = v;
                     // The car index only steps down once the slide has finished. The labels and
                     // buttons keep showing the old car for the whole slide, which takes about 0.4
@@ -705,10 +691,9 @@ public class ShowRoomManager : MonoBehaviour
                 else
                 {
                     moveonce = 0;
-                    float x_2 = NewPos.x;
-                    Vector3 v_2 = CarsHolder.transform.position;
-                    v_2.x = x_2;
-                    CarsHolder.transform.position = v_2;
+                    Vector3 v = CarsHolder.transform.position;
+                    v.x = NewPos.x;
+                    CarsHolder.transform.position = v;
                     ++Globals.CarOnPlatform;
                 }
             }
