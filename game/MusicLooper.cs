@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UnityScript.Lang;
 
 /// <summary>
 /// Keeps one music object alive across menu scenes, with its volume following the Music setting.
@@ -13,7 +12,7 @@ public class MusicLooper : MonoBehaviour
     {
         // If another object tagged Music already exists, this new copy destroys itself so the
         // track does not play twice.
-        if (UnityScript.Lang.Extensions.get_length(GameObject.FindGameObjectsWithTag("Music")) > 1)
+        if (GameObject.FindGameObjectsWithTag("Music").Length > 1)
             Destroy(gameObject);
         // The object persists only when created outside Race. Inside Race, Update destroys it.
         if (Application.loadedLevelName != "Race")

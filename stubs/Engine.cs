@@ -355,11 +355,3 @@ namespace UnityEngine.EventSystems
 		public GameObject currentSelectedGameObject;
 	}
 }
-
-namespace UnityScript.Lang
-{
-	public static class Extensions
-	{
-		public static int get_length(Array array) => array.Length;
-	}
-}
