@@ -18,8 +18,8 @@ public class CrossRoadSpawner : MonoBehaviour
         // The integer Random.Range excludes TrafficNumber, so TrafficNumber must be at most
         // Traffic.Length.
         number = UnityEngine.Random.Range(0, TrafficNumber);
-        GameObject BrickInstance = (GameObject)Instantiate(Traffic[number]);
-        BrickInstance.transform.position = gameObject.transform.position;
+        GameObject TrafficInstance = (GameObject)Instantiate(Traffic[number]);
+        TrafficInstance.transform.position = gameObject.transform.position;
     }
 
     public virtual void Main()

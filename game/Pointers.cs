@@ -8,9 +8,6 @@ using System;
 public class Pointers : MonoBehaviour
 {
     public int speed = 1;
-public Pointers() {
-    speed = 1;
-}
     public virtual void Update()
     {
         // Turns speed degrees per frame, so the spin rate depends on the frame rate.

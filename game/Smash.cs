@@ -34,7 +34,7 @@ public class Smash : MonoBehaviour {
 		if (thing.tag == "Water" && wateronce == 0){
 		wateronce = 1;
 		
-		GameObject CrashWater = Instantiate(SmashWater, Car.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(SmashWater, Car.transform.position, Quaternion.identity);
 			
 		Globals.Water = 1;	
 			

@@ -15,8 +15,7 @@ public class SpawnMaster : MonoBehaviour
     {
         // NumberOfParts must not exceed Parts.Length. The upper bound is exclusive.
         number = UnityEngine.Random.Range(0, NumberOfParts);
-        GameObject BrickInstance = (GameObject)Instantiate(Parts[number], gameObject.transform.position,
-            Quaternion.identity);
+        Instantiate(Parts[number], gameObject.transform.position, Quaternion.identity);
         // 68.9 is the z spacing between pieces, so consecutive pieces line up end to end.
         Vector3 tempPos = transform.position;
         tempPos.z = transform.position.z + 68.9f;
