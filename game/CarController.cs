@@ -277,7 +277,7 @@ public class CarController : MonoBehaviour
     /// Ends a run: stops the clock, saves the best time, banks the coins once, picks a message,
     /// then shows the panel after three seconds.
     /// </summary>
-    public virtual System.Collections.IEnumerator GameOverFunction()
+    public virtual IEnumerator GameOverFunction()
     {
         CancelInvoke("Clock");
         Globals.EndTime = Seconds;

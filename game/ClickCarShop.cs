@@ -25,7 +25,7 @@ public class ClickCarShop : MonoBehaviour
         }
     }
 
-    public virtual System.Collections.IEnumerator LoadThatLevel()
+    public virtual IEnumerator LoadThatLevel()
     {
         // The 2 second wait lets the car animation play before the scene changes.
         yield return new WaitForSeconds(2);

@@ -25,7 +25,7 @@ public class ClickRace : MonoBehaviour
         }
     }
 
-    public virtual System.Collections.IEnumerator LoadThatLevel()
+    public virtual IEnumerator LoadThatLevel()
     {
         // The 2 second wait lets the "ToRace" animation play before loading.
         yield return new WaitForSeconds(2);

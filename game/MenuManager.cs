@@ -163,7 +163,7 @@ public class MenuManager : MonoBehaviour
         }
     }
 
-    public virtual System.Collections.IEnumerator LoadThatLevel()
+    public virtual IEnumerator LoadThatLevel()
     {
         yield return new WaitForSeconds(2);
         // This loads Race asynchronously, while the car shop path below loads synchronously.
@@ -182,7 +182,7 @@ public class MenuManager : MonoBehaviour
         }
     }
 
-    public virtual System.Collections.IEnumerator LoadThatLevelCar()
+    public virtual IEnumerator LoadThatLevelCar()
     {
         yield return new WaitForSeconds(2);
         Application.LoadLevel("CarShop");

@@ -18,7 +18,7 @@ public class MessageChecker : MonoBehaviour
             StartCoroutine_Auto(Clear());
     }
 
-    public virtual System.Collections.IEnumerator Clear()
+    public virtual IEnumerator Clear()
     {
         yield return new WaitForSeconds(2);
         Self.text = string.Empty;
