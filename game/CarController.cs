@@ -205,7 +205,7 @@ public class CarController : MonoBehaviour
                     {
                         moveonce = 1;
                         Vector3 tempPos = Car.transform.position;
-                        tempPos.x = Car.transform.position.x - 4;
+                        tempPos.x = tempPos.x - 4;
                         Car.transform.position = tempPos;
                         // Globals.Lane must change together with the x position. Otherwise the
                         // lane snap at the top of Update would pull the car back next frame.
@@ -221,7 +221,7 @@ public class CarController : MonoBehaviour
                     {
                         moveonce = 1;
                         Vector3 tempPos = Car.transform.position;
-                        tempPos.x = Car.transform.position.x + 4;
+                        tempPos.x = tempPos.x + 4;
                         Car.transform.position = tempPos;
                         Globals.Lane = Globals.Lane + 1;
                         GetComponent<AudioSource>().Play();
@@ -236,7 +236,7 @@ public class CarController : MonoBehaviour
             {
                 moveonce = 1;
                 Vector3 tempPos = Car.transform.position;
-                tempPos.x = Car.transform.position.x - 4;
+                tempPos.x = tempPos.x - 4;
                 Car.transform.position = tempPos;
                 Globals.Lane = Globals.Lane - 1;
                 GetComponent<AudioSource>().Play();
@@ -249,7 +249,7 @@ public class CarController : MonoBehaviour
             {
                 moveonce = 1;
                 Vector3 tempPos = Car.transform.position;
-                tempPos.x = Car.transform.position.x + 4;
+                tempPos.x = tempPos.x + 4;
                 Car.transform.position = tempPos;
                 Globals.Lane = Globals.Lane + 1;
                 GetComponent<AudioSource>().Play();

@@ -18,7 +18,7 @@ public class SpawnMaster : MonoBehaviour
         Instantiate(Parts[number], gameObject.transform.position, Quaternion.identity);
         // 68.9 is the z spacing between pieces, so consecutive pieces line up end to end.
         Vector3 tempPos = transform.position;
-        tempPos.z = transform.position.z + 68.9f;
+        tempPos.z = tempPos.z + 68.9f;
         transform.position = tempPos;
     }
 
